@@ -129,6 +129,14 @@ public class JobTests
     }
 
     [Fact]
+    public void CancellingTheFileDialogShowsTheCancelledDialogAndKeepsTheCode()
+    {
+        Run("type int x;", "click Load Custom File Button", "");
+        Assert.Equal("int x;", Text("Code InputField"));
+        Assert.Equal(new[] { "Cancelled Import Dialog Image" }, ActiveDialogs());
+    }
+
+    [Fact]
     public void PlayPauseStopDarkenThePressedButtonUntilAFileLoads()
     {
         var output = Run("click Play Button", "click Pause Button", "show", "click Load Custom File Button", TempFile("x.cpf", "int x;"));

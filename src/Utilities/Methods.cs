@@ -88,7 +88,7 @@ namespace Utilities {
             };
 
             var paths = StandaloneFileBrowser.OpenFilePanel("Open File", "", extensions, false);
-            if (paths == null) {
+            if (paths == null || paths.Length == 0) {
                 return "";
             } else {
                 return paths[0];
