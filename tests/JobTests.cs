@@ -178,7 +178,7 @@ public class JobTests
             "click Open Text Files Sample", text + ";" + text, "click Save Image File Sample", image, "click Open Image File Sample", image);
         var saved = Png.Open(File.ReadAllBytes(image));
         Assert.Equal((100, 100), (saved.Width, saved.Height));
-        Assert.All(Enumerable.Range(0, 100 * 100), index => Assert.Equal((255, 0, 0), ((int)saved.GetPixel(index % 100, index / 100).R, (int)saved.GetPixel(index % 100, index / 100).G, (int)saved.GetPixel(index % 100, index / 100).B)));
+        Assert.All(Enumerable.Range(0, 100 * 100).Select(index => saved.GetPixel(index % 100, index / 100)), pixel => Assert.Equal(((byte)255, (byte)0, (byte)0), (pixel.R, pixel.G, pixel.B)));
         Assert.StartsWith("text \"Example text created by StandaloneFileBrowser\"", Shown(output, "Samples")[0]);
         Assert.Equal("Example text created by StandaloneFileBrowserExample text created by StandaloneFileBrowser", Get<Text>("Sample Output Text").text);
         var opened = (Texture2D)Get<RawImage>("Sample Output Image").texture;
