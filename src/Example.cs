@@ -39,7 +39,7 @@ public class CanvasSampleOpenFileText : MonoBehaviour , IPointerDownHandler
 
     private IEnumerator OutputRoutine(string url)
     {
-        var loader = new WWW(url);
+        using var loader = new WWW(url);
         // Yielding the WWW object suspends the coroutine until loading finishes, so the text read
         // next is complete.
         yield return loader;
@@ -84,7 +84,7 @@ public class CanvasSampleOpenFileTextMultiple : MonoBehaviour , IPointerDownHand
         // only when all are done.
         for(int i = 0; i < urlArr.Length; i++)
         {
-            var loader = new WWW(urlArr[i]);
+            using var loader = new WWW(urlArr[i]);
             yield return loader;
             outputText += loader.text;
         }
@@ -118,7 +118,7 @@ public class CanvasSampleOpenFileImage : MonoBehaviour , IPointerDownHandler
 
     private IEnumerator OutputRoutine(string url)
     {
-        var loader = new WWW(url);
+        using var loader = new WWW(url);
         yield return loader;
         output.texture = loader.texture;
     }

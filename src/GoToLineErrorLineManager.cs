@@ -2,8 +2,8 @@
  * Validates the go-to-line number and shows the result as a bubble made of a main image and a
  * finisher image, with the message text in a separate error line field. Every change of the
  * go-to-line text runs CheckForAlerts. It writes a white warning for a lone 0, a lone minus sign,
- * a negative number or a number above the code's line count; otherwise it clears the message and
- * hides both images. When Enter is pressed, NotifyNewGoToLineClick repeats that check, and
+ * any other zero such as 00, a negative number or a number above the code's line count; otherwise
+ * it clears the message and hides both images. When Enter is pressed, NotifyNewGoToLineClick repeats that check, and
  * CheckForErrors then rewrites any warning as a red error. The error line field's text is the
  * shared state, and it being empty is what the caller reads as success.
  */
@@ -154,7 +154,7 @@ public class GoToLineErrorLineManager : MonoBehaviour
             currentGoToLineNumber = goToLineInputField.text == "" ? 0 : int.Parse(goToLineInputField.text); //If the GoToLine input field is not empty then get the decimal number there, otherwise set it to 0
             // With 20 lines in the code, 21 or -4 gives a warning while 20 does not, since the
             // range check includes the last line.
-            if(currentGoToLineNumber > Methods.GetCurrentLineCount() || currentGoToLineNumber < 0) //Check if this number exceeds the number of lines in the code or if it is a negative number
+            if(currentGoToLineNumber > Methods.GetCurrentLineCount() || currentGoToLineNumber < 0 || (currentGoToLineNumber == 0 && goToLineInputField.text != "")) //Check if this number exceeds the number of lines in the code or if it is a negative number or a zero such as 00
             {
                 // Unlike the lone 0 or minus case, this message shows the parsed number rather
                 // than the raw text.

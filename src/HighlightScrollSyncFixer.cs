@@ -25,7 +25,7 @@ public class HighlightScrollSyncFixer : MonoBehaviour
 
     private float getTotalAnchorPositionY()
     {
-        return (currentNewlineCount - 16) / scrollUpdate;
+        return (currentNewlineCount - 16) * scrollUpdate;
     }
 
     public void FixHighlightScrollSync()
@@ -44,7 +44,7 @@ public class HighlightScrollSyncFixer : MonoBehaviour
         {
             if (previousLinearlyHighlightedLine != currentLinearlyHighlightedLine)
             {
-                InputFieldSource.textComponent.rectTransform.anchoredPosition = new Vector2(InputFieldSource.textComponent.rectTransform.anchoredPosition.x, InputFieldSource.textComponent.rectTransform.anchoredPosition.y + scrollUpdate);
+                InputFieldSource.textComponent.rectTransform.anchoredPosition = new Vector2(InputFieldSource.textComponent.rectTransform.anchoredPosition.x, InputFieldSource.textComponent.rectTransform.anchoredPosition.y + (currentLinearlyHighlightedLine > previousLinearlyHighlightedLine ? scrollUpdate : -scrollUpdate));
             }
         }
 
@@ -59,8 +59,9 @@ public class HighlightScrollSyncFixer : MonoBehaviour
         }
 
         else if (
-            currentLinearlyHighlightedLine + bottomLineVisualHotspot <= currentNewlineCount
+            currentLinearlyHighlightedLine + bottomLineVisualHotspot >= currentNewlineCount
             && currentLinearlyHighlightedLine <= currentNewlineCount
+            && currentNewlineCount > 15
             )
         {
             if (previousLinearlyHighlightedLine != currentLinearlyHighlightedLine)

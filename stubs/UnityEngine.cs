@@ -505,7 +505,7 @@ namespace UnityEngine
     }
 
     // Reads a file:// url at once, so a coroutine that yields it finds it loaded.
-    public class WWW
+    public class WWW : IDisposable
     {
         private readonly string path;
 
@@ -522,6 +522,11 @@ namespace UnityEngine
         public Texture2D texture
         {
             get { return Texture2D.DecodePNG(File.ReadAllBytes(path)); }
+        }
+
+        // Nothing stays open between reads, so there is nothing to release.
+        public void Dispose()
+        {
         }
     }
 }

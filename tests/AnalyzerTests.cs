@@ -18,6 +18,7 @@ public class AnalyzerTests
     [Theory]
     [InlineData("int *p;", "DECL")]
     [InlineData("x = *p;", "ASSI")]
+    [InlineData("pointer = &x;", "ASSI")]
     [InlineData("int *p = &x;", "BOTH")]
     [InlineData("// p points at x", "CMNT")]
     [InlineData("", "NONE")]

@@ -69,6 +69,7 @@ public class JobTests
         var output = Run(TypedLines(20).Concat(Repeat("click Next Button", 14)).Concat(new[] { "show", "click Previous Button", "show", "frames 30" }).ToArray());
         Assert.Equal((15, "ad"), LinearHighlight(Shown(output, CodeLayer)[0]));
         Assert.Equal(new[] { "value 0.8, size 0.75", "value 0.6, size 0.75" }, Shown(output, "Scrollbar"));
+        Assert.Equal(new[] { "code (0, 117.38), numbers (0, 117.38)", "code (0, 88.03), numbers (0, 88.03)" }, Shown(output, "Text positions"));
         var afterPrevious = Shown(output, CodeLayer)[1].Split('\n');
         Assert.StartsWith("<mark=#c0ad1ead>", afterPrevious[13]);
         Assert.StartsWith("<mark=#c0ad1e9d>", afterPrevious[14]);
@@ -93,6 +94,13 @@ public class JobTests
         Assert.Equal((3, "ad"), LinearHighlight(Text(CodeLayer)));
     }
 
+    [Fact]
+    public void GoingToOneOfTheLastLinesOfALongFileShowsItsEnd()
+    {
+        var output = Run(TypedLines(20).Concat(new[] { "click Go To Line InputField", "type 19", "enter", "frames 1", "show" }).ToArray());
+        Assert.Equal("code (0, 117.38), numbers (0, 117.38)", Shown(output, "Text positions")[0]);
+    }
+
     [Theory]
     [InlineData("0", "Line 0 does not exist!", "(1030.4, 153)", "(886.8, 153)")]
     [InlineData("-12", "Line -12 does not exist!", "(1174, 153)", "(1030.4, 153)")]
@@ -113,6 +121,9 @@ public class JobTests
         var output = Run("type old text", "click Load Custom File Button", path, "show", "frames 200");
         Assert.Equal("// a pointer to x\nint x;\nint *p = &x;\nx = *p;", Text("Code InputField"));
         Assert.Equal("1\n2\n3\n4", Text("Newline InputField"));
+        var analysis = Get<Utilities.Methods>("GUI").PerformLexemeAndSyntaxAnalysis(Text("Code InputField"));
+        Assert.Equal(new[] { "// a pointer to x", "int x;", "int *p = &x;", "x = *p;" }, analysis.Item3);
+        Assert.Equal(new[] { "CMNT", "DECL", "BOTH", "ASSI" }, analysis.Item4);
         Assert.Equal("Successful Import Dialog Image (alpha 1.00)", Shown(output, "Dialogs")[0]);
         Assert.Empty(ActiveDialogs());
     }

@@ -128,11 +128,11 @@ namespace Utilities
                 {
                     tempSplittedString = splitted.Split("=");
                     // Trace: "int *p = &x;" splits into "int *p " and " &x;"; the first LHS
-                    // pattern and the second RHS pattern match, and the left part contains "int",
-                    // so it is tagged DeclaredAssignmentCase.
+                    // pattern and the second RHS pattern match, and the left part starts with the
+                    // keyword int, so it is tagged DeclaredAssignmentCase.
                     if (CheckIfParseableStatementLHS(tempSplittedString[0]) && CheckIfParseableStatementRHS(tempSplittedString[1]))
                     {
-                        ret_list.Add(new string[] { Constants.LexicallyValid, splitted, tempSplittedString[0].Contains("int") ? Constants.DeclaredAssignmentCase : Constants.AssignmentCase });
+                        ret_list.Add(new string[] { Constants.LexicallyValid, splitted, System.Text.RegularExpressions.Regex.IsMatch(tempSplittedString[0], @"^\s*(int)\b") ? Constants.DeclaredAssignmentCase : Constants.AssignmentCase });
                     }
                     else ret_list.Add(new string[] { Constants.LexicallyInvalid, splitted, Constants.InvalidLineCase });
                 }

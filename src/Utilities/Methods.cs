@@ -155,8 +155,7 @@ namespace Utilities {
                 if ((lineNumberCounter == CharacterHighlightedLineNumber) && (CharacterHighlightedLineNumber == 1)) {
                     if (this.line1Marked == false) {
                         this.line1Marked = true;
-                        ret_string = ret_string + "<mark=" + color + ">" + i;
-                        continue;
+                        ret_string = ret_string + "<mark=" + color + ">";
                     }
                 }
                 if (i == '\n') {
@@ -369,7 +368,7 @@ namespace Utilities {
                 
                 this.syntacticalAnalysisResult = this.ProcessSyntacticalAnalyzerOnString(arrayList);
 
-                this.CodesPerLine.Add(syntacticalAnalysisResult);
+                this.CodeTypesPerLine.Add(syntacticalAnalysisResult);
 
                 if (validSyntaxTypes.Contains(this.syntacticalAnalysisResult) == false) {
                     this.errorLabel = this.syntacticalAnalysisResult;

@@ -118,9 +118,9 @@ namespace Utilities
             tempSplittedString = ActualLine.Split("=");
             if (CheckIfSyntacticallyParseableStatementLHS(tempSplittedString[0]) && CheckIfSyntacticallyParseableStatementRHS(tempSplittedString[1]))
             {
-                // Same test as the lexical stage: "int" in the left side selects
-                // DeclaredAssignmentCase.
-                return tempSplittedString[0].Contains("int") ? Constants.DeclaredAssignmentCase : Constants.AssignmentCase;
+                // Same test as the lexical stage: the keyword int at the start of the left side
+                // selects DeclaredAssignmentCase.
+                return System.Text.RegularExpressions.Regex.IsMatch(tempSplittedString[0], @"^\s*(int)\b") ? Constants.DeclaredAssignmentCase : Constants.AssignmentCase;
             }
             else return Constants.InvalidLineCase;
 
