@@ -3,9 +3,9 @@
  * finisher image, with the message text in a separate error line field. Every change of the
  * go-to-line text runs CheckForAlerts. It writes a white warning for a lone 0, a lone minus sign,
  * any other zero such as 00, a negative number or a number above the code's line count; otherwise
- * it clears the message and hides both images. When Enter is pressed, NotifyNewGoToLineClick repeats that check, and
- * CheckForErrors then rewrites any warning as a red error. The error line field's text is the
- * shared state, and it being empty is what the caller reads as success.
+ * it clears the message and hides both images. When Enter is pressed, NotifyNewGoToLineClick
+ * repeats that check, and CheckForErrors then rewrites any warning as a red error. The error line
+ * field's text is the shared state, and it being empty is what the caller reads as success.
  */
 using UnityEngine;
 using TMPro;
