@@ -31,12 +31,6 @@ public class LoadCustomFileButtonHandler : MonoBehaviour, IButtonHandler
     private string errorLabel; //Temp error label
     private string syntacticalAnalysisResult; //Temp syntactical analysis result
 
-    /// <summary>
-    /// Compared by value with the string returned from SelectFileAndGetText; only an exact match is
-    /// treated as a cancelled import.
-    /// </summary>
-    private static string cancelledOperationIdentifier = "4sP7l9aK2hW8bX0nY3gR6vI1qU5fC2mT9jH4eD7oL8pZ5yN2xG1"; //Unique string indicating that a file import was cancelled
-
     //CheckInput: Performs Lexical analysis and Syntactical analysis on a given line
     private bool CheckInput(string str)
     {
@@ -57,20 +51,20 @@ public class LoadCustomFileButtonHandler : MonoBehaviour, IButtonHandler
     {
         //Reset the cursor type
         Cursor.SetCursor(Constants.NormalCursorTexture, Constants.NormalCursorHotSpot, cursorMode);
-        // Despite the variable's name, the returned string is either the cancel marker or the
-        // file's text, which is placed straight into the editor.
-        var path = Methods.SelectFileAndGetText();
-        if (path == cancelledOperationIdentifier) //Check if the opened dialog was cancelled
+        // The returned string is either the cancel marker or the file's text, which is placed
+        // straight into the editor.
+        var fileText = Methods.SelectFileAndGetText();
+        if (fileText == Constants.CancelledOperationIdentifier) //Check if the opened dialog was cancelled
         {
             CancelledDialog.SetActive(true);
         }
         else
         {
             //Execute only if this was not cancelled
-            codeInputField.text = path;
+            codeInputField.text = fileText;
             Methods.ResetGoToLineInputText();
             Methods.ResetActivePPSButtons(); //Make all PPS buttons eligible for pressing in the next line
-            hasNoError = CheckInput(path); //Check for any errors
+            hasNoError = CheckInput(fileText); //Check for any errors
             if (hasNoError == true) //Check is there are no errors while importing
             {
                 SuccessfulDialog.SetActive(true);
