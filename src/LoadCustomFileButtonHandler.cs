@@ -24,12 +24,7 @@ public class LoadCustomFileButtonHandler : MonoBehaviour, IButtonHandler
     private CursorMode cursorMode = CursorMode.Auto; //Reset cursor mode type
     private Methods Methods; //Reference to the Method object
     private bool syntacticallyCorrect; //Boolean to check if a given line is syntactically correct or not
-    private bool tempBool; //Temp boolean
     private bool hasNoError; //Variable to check if the file had any error while importing it or not
-    private int tempInt; //Temp integer
-    private string errorString; //Temp error string
-    private string errorLabel; //Temp error label
-    private string syntacticalAnalysisResult; //Temp syntactical analysis result
 
     //CheckInput: Performs Lexical analysis and Syntactical analysis on a given line
     private bool CheckInput(string str)

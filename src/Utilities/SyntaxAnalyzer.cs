@@ -13,8 +13,6 @@ namespace Utilities
 {
     public class SyntaxAnalyzer : MonoBehaviour
     {
-        private List<string[]> ret_list;
-        private string[] splittedString;
         private string[] tempSplittedString;
         /// <summary>
         /// Returns a specific label rather than a bool. Trace: "int 5;" fails the first pattern
