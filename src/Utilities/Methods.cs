@@ -11,9 +11,8 @@ using UnityEngine.UI;
 namespace Utilities {
     public class Methods : MonoBehaviour {
 
-        private int temp, tempCharCount, tempLineCount, tempIndex;
+        private int temp, tempCharCount, tempLineCount;
         private string tempString;
-        private string errorString, errorLabel;
 
         readonly private List<string> emptyListString = new List<string>();
 
@@ -251,8 +250,7 @@ namespace Utilities {
             return this.CharacterHighlightedLineNumber;
         }
 
-        public
-        string SelectFileAndGetText() {
+        public string SelectFileAndGetText() {
             string selectedFile = OpenFileDialogHelper();
             if (string.IsNullOrEmpty(selectedFile)) {
                 return Constants.CancelledOperationIdentifier;
@@ -281,14 +279,11 @@ namespace Utilities {
                             Constants.CommentLineCase};
 
         private List<string[]> getInputLexemeVerificationList(string str) {
-            List<string[]> lexemeVerificationList = this.LexemeAnalyzer.PerformLexicalAnalysis(str);
-            return lexemeVerificationList;
+            return this.LexemeAnalyzer.PerformLexicalAnalysis(str);
         }
 
         private string ProcessSyntacticalAnalyzerOnString(string [] StrInfo) {
-            string syntaxAnalysisResult;
-            syntaxAnalysisResult = this.SyntaxAnalyzer.PerformSyntaxAnalysis(StrInfo[0], StrInfo[1], StrInfo[2]);
-            return syntaxAnalysisResult;
+            return this.SyntaxAnalyzer.PerformSyntaxAnalysis(StrInfo[0], StrInfo[1], StrInfo[2]);
         }
 
         // Reset go to line text
@@ -309,8 +304,6 @@ namespace Utilities {
             Color normalColor;
 
             Color highlightedColor;
-
-            Color tempColor;
 
             List<string> CodesPerLine;
 
@@ -360,7 +353,6 @@ namespace Utilities {
                 if (arrayList[0] == Constants.LexicallyInvalid) {
                     print("ERROR FOUND! ERROR FOUND! ERROR FOUND! ERROR FOUND! ERROR FOUND! ERROR FOUND! ERROR FOUND! ERROR FOUND! ERROR FOUND! ERROR FOUND! ERROR FOUND! ");
                     print("Error on item description:\n" + (arrayList[0][0] == 't').ToString() + "\t|\t" + arrayList[1] + "\tCase: " + arrayList[2]);
-                    this.errorString = arrayList[1];
 
                     return Tuple.Create(false, false, this.emptyListString, this.emptyListString, arrayList[2], tempInt, arrayList[1]);
 
@@ -371,8 +363,7 @@ namespace Utilities {
                 this.CodeTypesPerLine.Add(syntacticalAnalysisResult);
 
                 if (validSyntaxTypes.Contains(this.syntacticalAnalysisResult) == false) {
-                    this.errorLabel = this.syntacticalAnalysisResult;
-                    return Tuple.Create(true, false, this.emptyListString, this.emptyListString, this.errorLabel, tempInt, arrayList[1]);
+                    return Tuple.Create(true, false, this.emptyListString, this.emptyListString, this.syntacticalAnalysisResult, tempInt, arrayList[1]);
                 }
             }
 
