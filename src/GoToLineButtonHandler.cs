@@ -4,7 +4,6 @@ using Utilities;
 
 public class GoToLineButtonHandler : MonoBehaviour, IButtonHandler
 {
-    private bool tempBool;
     private GoToLineErrorLineManager GoToLineErrorLineManager;
     private TMP_InputField goToLineInputField;
     private Methods Methods;
@@ -13,9 +12,7 @@ public class GoToLineButtonHandler : MonoBehaviour, IButtonHandler
     public void Execute()
     {
 
-        tempBool = GoToLineErrorLineManager.NotifyNewGoToLineClick();
-
-        if (tempBool && goToLineInputField.text != "") {
+        if (GoToLineErrorLineManager.NotifyNewGoToLineClick() && goToLineInputField.text != "") {
             Methods.SetIsFromNotificationHighlight(false);
             Methods.SetCurrentLinearlyHighlightedNumber(int.Parse(goToLineInputField.text));
             HighlightScrollSyncFixer.FixHighlightScrollSync();

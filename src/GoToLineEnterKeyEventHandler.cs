@@ -18,7 +18,6 @@ public class GoToLineEnterKeyEventHandler : MonoBehaviour
     
     //Private fields
     private bool currentlySelected = false; //Check if the GoToLine text field is currently selected
-    private bool tempBool; //Temp boolean
     private Utilities.Methods Methods; //Reference to the Methods class object
     private HighlightScrollSyncFixer HighlightScrollSyncFixer; //Reference to the HighlightScrollFixer object
 
@@ -56,10 +55,9 @@ public class GoToLineEnterKeyEventHandler : MonoBehaviour
     {
         // The manager recomputes the warning for the current text and, if there is one, turns it
         // into an error; true means the error line field ended up empty.
-        tempBool = GoToLineErrorLineManager.NotifyNewGoToLineClick(); //Notify the GoToLineErrorLineManager of the 'Enter' key being invoked and get the result
         // Empty text parses to 0 in the manager and so passes its check, which is why an empty
         // field must be rejected here as well.
-        if(tempBool && GoToLineInputField.text != "") //Check if there is no error detected in the GoToLineInputField and that the text is not an empty string
+        if(GoToLineErrorLineManager.NotifyNewGoToLineClick() && GoToLineInputField.text != "") //Notify the GoToLineErrorLineManager of the 'Enter' key being invoked, then check if there is no error detected in the GoToLineInputField and that the text is not an empty string
         {
             Methods.SetIsFromNotificationHighlight(false); //Set the isFromNotification boolean in the Methods object to false i.e. the function called will be called from inside the application rather than through another class
             Methods.SetCurrentLinearlyHighlightedNumber(int.Parse(GoToLineInputField.text)); //Set the new current linearly highlighted line number to the line number present in the GoToLineInputField
