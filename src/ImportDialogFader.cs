@@ -47,7 +47,7 @@ public class ImportDialogFader : MonoBehaviour
     {
         // The counter stops growing once it equals stopFrame; at 60 frames per second the cancel
         // dialog stays solid for 1.5 seconds and the error dialog for 3.
-        if(!(frameCounter == stopFrame)) //Check if the current frame counter matches the stop frame 
+        if(frameCounter != stopFrame) //Check if the current frame counter has not reached the stop frame
         {
             frameCounter++; //Increment the frame counter
         }
