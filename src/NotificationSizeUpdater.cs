@@ -48,10 +48,10 @@ public class NotificationSizeUpdater : MonoBehaviour
 
             NotificationAreaButtonRectTransform.sizeDelta = currentDecimalCount switch
             {
-                1 => new Vector3(Constants.PosXAndWidth_ItemLessThan10[1], defaultHeight),
-                2 => new Vector3(Constants.PosXAndWidth_ItemLessThan100[1], defaultHeight),
-                3 => new Vector3(Constants.PosXAndWidth_ItemLessThan1000[1], defaultHeight),
-                _ => new Vector3(Constants.PosXAndWidth_ItemLessThan10[1], defaultHeight)
+                1 => new Vector2(Constants.PosXAndWidth_ItemLessThan10[1], defaultHeight),
+                2 => new Vector2(Constants.PosXAndWidth_ItemLessThan100[1], defaultHeight),
+                3 => new Vector2(Constants.PosXAndWidth_ItemLessThan1000[1], defaultHeight),
+                _ => new Vector2(Constants.PosXAndWidth_ItemLessThan10[1], defaultHeight)
             };
 
         }

@@ -312,10 +312,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
-
-        public Vector3(float x, float y) : this(x, y, 0f)
-        {
-        }
     }
 
     public struct Rect
