@@ -16,10 +16,10 @@ public class ResetInputFieldOnceZero : MonoBehaviour
 
     void Update()
     {
-        SyncWithLineNumber();
+        ResetPositionWhenScrollbarIsFull();
     }
 
-    private void SyncWithLineNumber()
+    private void ResetPositionWhenScrollbarIsFull()
     {
         if (scrollbar.size == 1)
         {
