@@ -18,7 +18,6 @@ public class LinearHighlightManager : MonoBehaviour
     private const string NumberFieldType = "Number Field Highlight";
     private Methods Methods;
     private string HighlightColor;
-    private string FillerString;
     private string ret_val;
 
     private string MaxOpacityString = "ad"; 
